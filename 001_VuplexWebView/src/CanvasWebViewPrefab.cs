@@ -1,0 +1,15 @@
+using UnityEngine;
+using Vuplex.WebView;
+
+#pragma warning disable 0067
+
+namespace Vuplex.WebView {
+
+    /// <summary>
+    /// The empty OnInit handler lets this class provide that method on macOS without doing any work
+    /// there.
+    /// </summary>
+    class CanvasWebViewPrefab {
+        void OnInit() {}
+    }
+}
