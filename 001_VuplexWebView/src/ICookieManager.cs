@@ -1,0 +1,4 @@
+namespace Vuplex.WebView {
+
+    public interface ICookieManager {}
+}

@@ -1,0 +1,6 @@
+namespace Vuplex.WebView {
+
+    public enum WebPluginType {
+        Mac
+    }
+}
