@@ -1,8 +1,3 @@
-using UnityEngine;
-using Vuplex.WebView;
-
-#pragma warning disable 0067
-
 namespace Vuplex.WebView {
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Vuplex.WebView.Internal;
 
 namespace Vuplex.WebView {
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Vuplex.WebView.Internal;
 
 namespace Vuplex.WebView {

@@ -112,7 +112,3 @@ namespace UnityEngine.Rendering {
         OpenGLCore
     }
 }
-
-namespace UnityEngine.Serialization {}
-
-namespace AOT {}

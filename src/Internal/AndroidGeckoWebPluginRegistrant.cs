@@ -1,4 +1,3 @@
-using AOT;
 using UnityEngine;
 
 namespace Vuplex.WebView.Internal {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vuplex.WebView;
 
 namespace Vuplex.WebView.Internal {
 
